@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using SuperMap.RealEstate.FrameWork;
+
+class CounterRegistry
+{
+    /// <summary>
+    /// Never assigned here, so it stays null until set elsewhere.
+    /// </summary>
+    internal static Dictionary<string, int> CountsByKey;
+}
