@@ -1,5 +1,4 @@
 using System;
-using SuperMap.RealEstate.FrameWork;
 using System.Windows.Forms;
 
 namespace SuperMap.RealEstate.ToolKits.OracleComparison
