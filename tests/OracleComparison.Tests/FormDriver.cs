@@ -18,6 +18,17 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
     /// </summary>
     static class FormDriver
     {
+        /// <summary>
+        /// What a step threw; its form is closed instead, so that no exception leaves a modal loop
+        /// half run, and the main window reports it when it is disposed.
+        /// </summary>
+        private static Exception _Failure;
+
+        /// <summary>
+        /// The timers still waiting for a form; the main window stops them when it is disposed.
+        /// </summary>
+        private static readonly List<Timer> _Timers = new List<Timer>();
+
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();
@@ -37,6 +48,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
             HashSet<Form> _Seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Queue<Action<Form>> _Steps = new Queue<Action<Form>>(steps);
             Timer _Timer = new Timer { Interval = 100 };
+            _Timers.Add(_Timer);
             _Timer.Tick += delegate
             {
                 Form _Top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !_Seen.Contains(f));
@@ -48,8 +60,17 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                 if (_Steps.Count == 1)
                 {
                     _Timer.Dispose();
+                    _Timers.Remove(_Timer);
                 }
-                _Steps.Dequeue()(_Top);
+                try
+                {
+                    _Steps.Dequeue()(_Top);
+                }
+                catch (Exception ex)
+                {
+                    _Failure = _Failure ?? ex;
+                    _Top.Close();
+                }
             };
             _Timer.Start();
         }
@@ -98,6 +119,17 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
         public static frmMain OpenMain()
         {
             frmMain _Main = new frmMain("5384fd20-de86-4769-8a4f-5e07926d62a0", "", "");
+            _Main.Disposed += delegate
+            {
+                _Timers.ForEach(t => t.Dispose());
+                _Timers.Clear();
+                Exception _Thrown = _Failure;
+                _Failure = null;
+                if (_Thrown != null)
+                {
+                    throw new InvalidOperationException("A step failed", _Thrown);
+                }
+            };
             _Main.Show();
             return _Main;
         }

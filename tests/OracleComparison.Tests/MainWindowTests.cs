@@ -1,4 +1,5 @@
-using System.Drawing;
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -127,6 +128,27 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                 Connect(_Main, "only-host");
                 ToolButton(_Main, "toolStripButtonChecked").PerformClick();
                 Assert.Equal(_Comparison.Where(r => r.EndsWith(" red")).OrderBy(r => r), Comparison(_Main));
+            }
+        }
+
+        [Fact]
+        public void CaseSensitiveShowsTableAndColumnNamesThroughTheConversionFile()
+        {
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpperLowerCaseConvert.txt"), "TableName\tT_ORDER\tOrders\nFieldName\tADDRESS\tAddress\n");
+            using (frmMain _Main = OpenMain())
+            {
+                Connect(_Main, "case-host");
+                ToolButton(_Main, "toolStripButtonIgnoreCase").PerformClick();
+                string[] _Columns = null;
+                Answer(details =>
+                {
+                    _Columns = Rows(Find<ListView>(details, "listView1")).Select(r => r.Split('|')[0]).ToArray();
+                    Find<Button>(details, "buttonClose").PerformClick();
+                });
+                DoubleClick(Find<ListView>(_Main, "listView1"), "Orders");
+
+                Assert.Contains("Table Orders|||列差异_列名不同 red", Comparison(_Main));
+                Assert.Equal(new[] { "Address", "CODE", "ID", "NAME", "OLD_FLAG", "PRICE", "REMARK" }, _Columns);
             }
         }
 

@@ -303,15 +303,16 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
                         if (_DataRowTableName["table_name"].ToString().ToUpper() == NameRow[0].ToString().ToUpper())
                         {
                             _DataRowTableName["table_name"] = NameRow[1].ToString();
-                            break;
                         }
                     }
+                }
+                foreach (DataRow NameRow in this._ConvertTable_FieldName.Rows)
+                {
                     foreach (DataRow _DataRowTableName in _DataSet.Tables[1].Rows)
                     {
                         if (_DataRowTableName["column_name"].ToString().ToUpper() == NameRow[0].ToString().ToUpper())
                         {
                             _DataRowTableName["column_name"] = NameRow[1].ToString();
-                            break;
                         }
                     }
                 }
