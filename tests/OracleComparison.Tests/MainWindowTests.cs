@@ -80,7 +80,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
         }
 
         [Fact]
-        public void LoginWithAWrongPasswordWarnsAndStaysOpen()
+        public void LoginWithAWrongPasswordWarnsUnderThatSideAndStaysOpen()
         {
             using (frmMain _Main = OpenMain())
             {
@@ -92,15 +92,21 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                     {
                         _Warning = box.Text + ":" + MessageText(box);
                         Press(box, "OK");
+                    }, box =>
+                    {
+                        _Warning += "|" + MessageText(box);
+                        Press(box, "OK");
                     });
                     FillLogin(login, "wrong-host", "wrong", "prod2026");
+                    Find<Button>(login, "buttonLogin").PerformClick();
+                    FillLogin(login, "wrong-host", "dev2026", "wrong");
                     Find<Button>(login, "buttonLogin").PerformClick();
                     _StillOpen = login.Visible;
                     Find<Button>(login, "buttonClose").PerformClick();
                 });
                 ToolButton(_Main, "toolStripButtonLogin").PerformClick();
 
-                Assert.Equal("警告:当前数据库\r\nORA-01017: invalid username/password; logon denied", _Warning);
+                Assert.Equal("警告:当前数据库\r\nORA-01017: invalid username/password; logon denied|目标数据库\r\nORA-01017: invalid username/password; logon denied", _Warning);
                 Assert.True(_StillOpen);
                 Assert.Empty(Find<ListView>(_Main, "listView1").Items);
             }
