@@ -190,7 +190,7 @@ namespace OracleStandIn
             }
 
             // The select list: * gives every column of every view.
-            List<KeyValuePair<string, Func<Dictionary<string, DataRow>, object>>> _Columns = new List<KeyValuePair<string, Func<Dictionary<string, DataRow>, object>>>();
+            List<Func<Dictionary<string, DataRow>, object>> _Columns = new List<Func<Dictionary<string, DataRow>, object>>();
             DataTable _Result = new DataTable();
             foreach (string _Item in _Match.Groups[1].Value.Split(','))
             {
@@ -201,19 +201,17 @@ namespace OracleStandIn
                         foreach (DataColumn _Column in _View.Value.Columns)
                         {
                             _Result.Columns.Add(_Column.ColumnName, _Column.DataType);
-                            _Columns.Add(new KeyValuePair<string, Func<Dictionary<string, DataRow>, object>>(_Column.ColumnName, Operand(_From, _View.Key + "." + _Column.ColumnName)));
+                            _Columns.Add(Operand(_From, _View.Key + "." + _Column.ColumnName));
                         }
                     }
                     continue;
                 }
-                string _Name = _Item.Trim().Split('.').Last().ToUpperInvariant();
-                Func<Dictionary<string, DataRow>, object> _Value = Operand(_From, _Item.Trim());
-                _Result.Columns.Add(_Name, ColumnOf(_From, _Item.Trim()).DataType);
-                _Columns.Add(new KeyValuePair<string, Func<Dictionary<string, DataRow>, object>>(_Name, _Value));
+                _Result.Columns.Add(_Item.Trim().Split('.').Last().ToUpperInvariant(), ColumnOf(_From, _Item.Trim()).DataType);
+                _Columns.Add(Operand(_From, _Item.Trim()));
             }
             foreach (Dictionary<string, DataRow> _Row in _Rows)
             {
-                _Result.Rows.Add(_Columns.Select(c => c.Value(_Row)).ToArray());
+                _Result.Rows.Add(_Columns.Select(c => c(_Row)).ToArray());
             }
             return _Result;
         }

@@ -37,13 +37,13 @@ namespace OracleStandIn
     {
         private ConnectionState _State = ConnectionState.Closed;
 
-        internal StandInDatabase Database_ { get; private set; }
+        internal StandInDatabase Served { get; private set; }
 
         public override string ConnectionString { get; set; }
 
         public override string Database
         {
-            get { return Database_ == null ? "" : Database_.User; }
+            get { return Served == null ? "" : Served.User; }
         }
 
         public override string DataSource
@@ -64,7 +64,7 @@ namespace OracleStandIn
         public override void Open()
         {
             DbConnectionStringBuilder _Builder = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
-            Database_ = StandInDatabase.Logon(Value(_Builder, "Host"), Value(_Builder, "Service Name"),
+            Served = StandInDatabase.Logon(Value(_Builder, "Host"), Value(_Builder, "Service Name"),
                 Value(_Builder, "User Id"), Value(_Builder, "Password"));
             _State = ConnectionState.Open;
         }
@@ -77,7 +77,7 @@ namespace OracleStandIn
 
         public override void Close()
         {
-            Database_ = null;
+            Served = null;
             _State = ConnectionState.Closed;
         }
 
@@ -123,7 +123,7 @@ namespace OracleStandIn
             {
                 throw new InvalidOperationException("Connection must be open for this operation");
             }
-            return _Connection.Database_;
+            return _Connection.Served;
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
