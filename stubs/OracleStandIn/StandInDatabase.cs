@@ -160,9 +160,8 @@ namespace OracleStandIn
 
             // Every combination of rows, one from each view.
             IEnumerable<Dictionary<string, DataRow>> _Rows = new[] { new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase) };
-            foreach (KeyValuePair<string, DataTable> _Pair in _From)
+            foreach (KeyValuePair<string, DataTable> _View in _From)
             {
-                KeyValuePair<string, DataTable> _View = _Pair;
                 _Rows = _Rows.SelectMany(r => _View.Value.Rows.Cast<DataRow>().Select(row => new Dictionary<string, DataRow>(r, StringComparer.OrdinalIgnoreCase) { { _View.Key, row } })).ToList();
             }
 
@@ -206,7 +205,7 @@ namespace OracleStandIn
                     }
                     continue;
                 }
-                _Result.Columns.Add(_Item.Trim().Split('.').Last().ToUpperInvariant(), ColumnOf(_From, _Item.Trim()).DataType);
+                _Result.Columns.Add(_Item.Trim().Split('.').Last().ToUpperInvariant(), ColumnOf(_From, _Item.Trim()).Value.DataType);
                 _Columns.Add(Operand(_From, _Item.Trim()));
             }
             foreach (Dictionary<string, DataRow> _Row in _Rows)
@@ -258,26 +257,25 @@ namespace OracleStandIn
             {
                 return r => _Number;
             }
-            DataColumn _Column = ColumnOf(from, text);
-            string _Alias = from.First(v => v.Value == _Column.Table && (!text.Contains(".") || v.Key.Equals(text.Split('.')[0], StringComparison.OrdinalIgnoreCase))).Key;
-            return r => r[_Alias][_Column];
+            KeyValuePair<string, DataColumn> _Column = ColumnOf(from, text);
+            return r => r[_Column.Key][_Column.Value];
         }
 
-        private static DataColumn ColumnOf(Dictionary<string, DataTable> from, string text)
+        /// <summary>
+        /// The alias of the view that holds a column, and the column, for "alias.column" or "column".
+        /// </summary>
+        private static KeyValuePair<string, DataColumn> ColumnOf(Dictionary<string, DataTable> from, string text)
         {
             string[] _Parts = text.Split('.');
-            DataTable _View = null;
-            if (_Parts.Length == 2 && !from.TryGetValue(_Parts[0], out _View))
+            KeyValuePair<string, DataColumn> _Found = from
+                .Where(v => _Parts.Length == 1 || v.Key.Equals(_Parts[0], StringComparison.OrdinalIgnoreCase))
+                .Select(v => new KeyValuePair<string, DataColumn>(v.Key, v.Value.Columns[_Parts[_Parts.Length - 1]]))
+                .FirstOrDefault(c => c.Value != null);
+            if (_Found.Value == null)
             {
                 throw InvalidIdentifier(text);
             }
-            DataColumn _Column = (_View == null ? from.Values : new[] { _View }.AsEnumerable())
-                .Select(v => v.Columns[_Parts[_Parts.Length - 1]]).FirstOrDefault(c => c != null);
-            if (_Column == null)
-            {
-                throw InvalidIdentifier(text);
-            }
-            return _Column;
+            return _Found;
         }
 
         /// <summary>
