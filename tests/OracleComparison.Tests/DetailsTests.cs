@@ -144,7 +144,12 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                     _Source = _Source.Concat(Rows(_SourceLines)).ToArray();
                     _Target = _Target.Concat(Rows(_TargetLines)).ToArray();
                 });
-                Details(_Main, "P_SYNC", details => _Procedure = Rows(Find<ListView>(details, "listView2")).Concat(Rows(Find<ListView>(details, "listView3"))).ToArray());
+                bool _Shown = false;
+                Details(_Main, "P_SYNC", details =>
+                {
+                    _Shown = Find<ListView>(details, "listView2").Visible && Find<ListView>(details, "listView3").Visible;
+                    _Procedure = Rows(Find<ListView>(details, "listView2")).Concat(Rows(Find<ListView>(details, "listView3"))).ToArray();
+                });
 
                 Assert.Equal(new[]
                 {
@@ -157,6 +162,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                     "1|    select id,", "2|    name,", "3|    code", "4|  from t_order", "5| where id > 0 red",
                 }, _Target);
                 Assert.Equal(1, _Selected);
+                Assert.True(_Shown);
                 Assert.Equal(new[]
                 {
                     "1|procedure p_sync(p_id in number, p_name in varchar2) is", "2|begin", "3|  update t_order set name = p_name where id = p_id;",

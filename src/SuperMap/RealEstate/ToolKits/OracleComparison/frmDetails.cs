@@ -162,6 +162,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             if (int.Parse(DetailsType) > 1)
             {
                 tabControl1.TabPages.RemoveAt(0);//移除表页
+                tabControl1.SelectedTab.Show();
             }
             else if (int.Parse(DetailsType) < 1)
             {
