@@ -147,8 +147,9 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                 bool _Shown = false;
                 Details(_Main, "P_SYNC", details =>
                 {
-                    _Shown = Find<ListView>(details, "listView2").Visible && Find<ListView>(details, "listView3").Visible;
-                    _Procedure = Rows(Find<ListView>(details, "listView2")).Concat(Rows(Find<ListView>(details, "listView3"))).ToArray();
+                    ListView _SourceLines = Find<ListView>(details, "listView2"), _TargetLines = Find<ListView>(details, "listView3");
+                    _Shown = _SourceLines.Visible && _TargetLines.Visible;
+                    _Procedure = Rows(_SourceLines).Concat(Rows(_TargetLines)).ToArray();
                 });
 
                 Assert.Equal(new[]
