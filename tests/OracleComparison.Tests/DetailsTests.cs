@@ -58,8 +58,15 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
             using (frmMain _Main = OpenMain())
             {
                 Connect(_Main, "write-host");
-                string[] _Source = null, _Target = null;
+                string[] _Source = null, _Target = null, _Product = null;
                 string _Copied = null;
+                Details(_Main, "T_PRODUCT", details =>
+                {
+                    Find<RadioButton>(details, "radioButtonSource").PerformClick();
+                    _Product = Sql(details);
+                    Find<RadioButton>(details, "radioButtonTarget").PerformClick();
+                    _Product = _Product.Concat(Sql(details)).ToArray();
+                });
                 Details(_Main, "T_ORDER", details =>
                 {
                     Find<RadioButton>(details, "radioButtonSource").PerformClick();
@@ -91,6 +98,8 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                     "alter table t_order add old_flag char(1);comment on column t_order.old_flag is '旧标志'",
                     "comment on column t_order.remark is '说明'",
                 }, _Target);
+                Assert.Equal(new[] { "alter table t_product add price_123321 number(10,2)", "alter table t_product add price_123321 number" },
+                    _Product.Select(s => s.Split(';')[0]));
                 Assert.Equal(string.Concat(_Target.SelectMany(s => s.Split(';')).Select(s => s + Environment.NewLine + "/" + Environment.NewLine)), _Copied);
             }
         }
@@ -150,6 +159,8 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                     ListView _SourceLines = Find<ListView>(details, "listView2"), _TargetLines = Find<ListView>(details, "listView3");
                     _Shown = _SourceLines.Visible && _TargetLines.Visible;
                     _Procedure = Rows(_SourceLines).Concat(Rows(_TargetLines)).ToArray();
+                    Find<Button>(details, "buttonRemoveEmpty").PerformClick();
+                    _Procedure = _Procedure.Concat(Rows(_TargetLines).Skip(2).Take(2)).ToArray();
                 });
 
                 Assert.Equal(new[]
@@ -168,7 +179,8 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                 {
                     "1|procedure p_sync(p_id in number, p_name in varchar2) is", "2|begin", "3|  update t_order set name = p_name where id = p_id;",
                     "4|", "5|  commit;", "6|end;", "7|",
-                    "1|procedure p_sync(p_id in number) is", "2|begin", "3|  update t_order set name = 'x' where id = p_id;", "4|  commit;", "5|end;", "6|",
+                    "1|procedure p_sync(p_id in number) is", "2|begin", "3|  update t_order set name = 'x, y', remark = null where id = p_id; -- keep, for now", "4|  commit;", "5|end;", "6|",
+                    "3|    update t_order set name = 'x, y', red", "4|    remark = null where id = p_id; -- keep, for now red",
                 }, _Procedure);
             }
         }

@@ -140,7 +140,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
         [Fact]
         public void CaseSensitiveShowsTableAndColumnNamesThroughTheConversionFile()
         {
-            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpperLowerCaseConvert.txt"), "TableName\tT_ORDER\tOrders\nFieldName\tADDRESS\tAddress\n");
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpperLowerCaseConvert.txt"), "TableName\tT_ORDER\tOrders\nFieldName\tADDRESS\tAddress\nFieldName\tNAME\tName\n");
             using (frmMain _Main = OpenMain())
             {
                 Connect(_Main, "case-host");
@@ -154,7 +154,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                 DoubleClick(Find<ListView>(_Main, "listView1"), "Orders");
 
                 Assert.Contains("Table Orders|||列差异_列名不同 red", Comparison(_Main));
-                Assert.Equal(new[] { "Address", "CODE", "ID", "NAME", "OLD_FLAG", "PRICE", "REMARK" }, _Columns);
+                Assert.Equal(new[] { "Address", "CODE", "ID", "Name", "OLD_FLAG", "PRICE", "REMARK" }, _Columns);
             }
         }
 

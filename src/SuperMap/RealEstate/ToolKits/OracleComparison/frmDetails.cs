@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SuperMap.RealEstate.Data;
 
@@ -259,12 +260,12 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
 
                         // Type texts are split on '(' after dropping ')': "varchar2(50)" gives
                         // ["varchar2","50"], and "number(10,2)" gives ["number","10,2"], which is
-                        // read as 10.2 below.
+                        // read as 10.2 below. A type with no length, such as "number", gives one part.
                         _SourceArray = _Item.SubItems[1].Text.Replace(")", "").Split('(');
                         _TargetArray = _Item.SubItems[3].Text.Replace(")", "").Split('(');
 
                         //如果类型一致且当前库长度大于目标库长度，直接修改字段
-                        if (_SourceArray[0] == _TargetArray[0] &&
+                        if (_SourceArray[0] == _TargetArray[0] && _SourceArray.Length > 1 && _TargetArray.Length > 1 &&
                             double.Parse(_SourceArray[1].Replace(",", ".")) > double.Parse(_TargetArray[1].Replace(",", ".")))
                         {
                             _LengthFlag = false;
@@ -362,7 +363,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
                             _SourceArray = _Item.SubItems[1].Text.Replace(")", "").Split('(');
                             _TargetArray = _Item.SubItems[3].Text.Replace(")", "").Split('(');
                             //如果类型一致且当前库长度小于目标库长度，直接修改字段
-                            if (_SourceArray[0] == _TargetArray[0] &&
+                            if (_SourceArray[0] == _TargetArray[0] && _SourceArray.Length > 1 && _TargetArray.Length > 1 &&
                                 double.Parse(_SourceArray[1].Replace(",", ".")) <
                                 double.Parse(_TargetArray[1].Replace(",", ".")))
                             {
@@ -496,11 +497,17 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
                 }
                 DBTarget.Open();
 
-                foreach (string _Sql in _AllSqlArray)
+                try
                 {
-                    DBTarget.ExecuteNonQuery(_Sql, null, CommandType.Text);
+                    foreach (string _Sql in _AllSqlArray)
+                    {
+                        DBTarget.ExecuteNonQuery(_Sql, null, CommandType.Text);
+                    }
                 }
-                DBTarget.Close();
+                finally
+                {
+                    DBTarget.Close();
+                }
             }
             else
             {
@@ -513,11 +520,17 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
 
                 DBSource.Open();
 
-                foreach (string _Sql in _AllSqlArray)
+                try
                 {
-                    DBSource.ExecuteNonQuery(_Sql, null, CommandType.Text);
+                    foreach (string _Sql in _AllSqlArray)
+                    {
+                        DBSource.ExecuteNonQuery(_Sql, null, CommandType.Text);
+                    }
                 }
-                DBSource.Close();
+                finally
+                {
+                    DBSource.Close();
+                }
             }
 
             // Marking the row white removes it from later copy and execute-all runs, and lets
@@ -550,41 +563,46 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             DBSource.Open();
             int _Count = 0;
             string[] _AllSqlArray;
-            foreach (ListViewItem _Item in listView1.Items)
+            try
             {
-                if (string.IsNullOrEmpty(_Item.SubItems[5].Text))
+                foreach (ListViewItem _Item in listView1.Items)
                 {
-                    continue;
-                }
-
-                if (_Item.BackColor != Color.Red)
-                {
-                    continue;
-                }
-
-                _AllSqlArray = _Item.SubItems[5].Text.Split(';');
-
-                foreach (string _Sql in _AllSqlArray)
-                {
-                    if (radioButtonSource.Checked)
+                    if (string.IsNullOrEmpty(_Item.SubItems[5].Text))
                     {
-                        DBTarget.ExecuteNonQuery(_Sql, null, CommandType.Text);
+                        continue;
                     }
-                    else
-                    {
-                        DBSource.ExecuteNonQuery(_Sql, null, CommandType.Text);
-                    }
-                    // The count is per statement, not per row. A zero count shows the message that
-                    // there was nothing to run.
-                    _Count++;
-                }
 
-                _Item.BackColor = Color.White;
-                _Item.ForeColor = Color.Black;
+                    if (_Item.BackColor != Color.Red)
+                    {
+                        continue;
+                    }
+
+                    _AllSqlArray = _Item.SubItems[5].Text.Split(';');
+
+                    foreach (string _Sql in _AllSqlArray)
+                    {
+                        if (radioButtonSource.Checked)
+                        {
+                            DBTarget.ExecuteNonQuery(_Sql, null, CommandType.Text);
+                        }
+                        else
+                        {
+                            DBSource.ExecuteNonQuery(_Sql, null, CommandType.Text);
+                        }
+                        // The count is per statement, not per row. A zero count shows the message that
+                        // there was nothing to run.
+                        _Count++;
+                    }
+
+                    _Item.BackColor = Color.White;
+                    _Item.ForeColor = Color.Black;
+                }
             }
-
-            DBTarget.Close();
-            DBSource.Close();
+            finally
+            {
+                DBTarget.Close();
+                DBSource.Close();
+            }
 
             if (_Count > 0)
             {
@@ -697,32 +715,44 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             // The same statement and comments run on both helpers in turn, so both databases end
             // up with the same definition.
             TargetHelper.Open();
-            TargetHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
-            if (CommentIndex > 0)
+            try
             {
-                // Comments come from the column page rows, keyed by column name. Rows removed by
-                // the only-differences filter are not re-commented.
-                foreach (ListViewItem _Item in listView1.Items)
+                TargetHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
+                if (CommentIndex > 0)
                 {
-                    TargetHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
-                    "." + _Item.Text.ToLower() + " is '" +
-                    _Item.SubItems[CommentIndex].Text.Replace("'", "''") + "'", null, CommandType.Text);
-                }
-            }
-            TargetHelper.Close();
-
-            SourceDBHelper.Open();
-            SourceDBHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
-            if (CommentIndex > 0)
-            {
-                foreach (ListViewItem _Item in listView1.Items)
-                {
-                    SourceDBHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
+                    // Comments come from the column page rows, keyed by column name. Rows removed by
+                    // the only-differences filter are not re-commented.
+                    foreach (ListViewItem _Item in listView1.Items)
+                    {
+                        TargetHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
                         "." + _Item.Text.ToLower() + " is '" +
                         _Item.SubItems[CommentIndex].Text.Replace("'", "''") + "'", null, CommandType.Text);
+                    }
                 }
             }
-            SourceDBHelper.Close();
+            finally
+            {
+                TargetHelper.Close();
+            }
+
+            SourceDBHelper.Open();
+            try
+            {
+                SourceDBHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
+                if (CommentIndex > 0)
+                {
+                    foreach (ListViewItem _Item in listView1.Items)
+                    {
+                        SourceDBHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
+                            "." + _Item.Text.ToLower() + " is '" +
+                            _Item.SubItems[CommentIndex].Text.Replace("'", "''") + "'", null, CommandType.Text);
+                    }
+                }
+            }
+            finally
+            {
+                SourceDBHelper.Close();
+            }
 
 
             MessageBox.Show("成功执行。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -733,8 +763,8 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
         /// </summary>
         private void buttonRemoveEmpty_Click(object sender, EventArgs e)
         {
-            // Blank lines are removed and lines are split at commas before comparing, so both
-            // lists line up by content instead of by original layout.
+            // Blank lines are removed and lines are split at commas outside literals and comments
+            // before comparing, so both lists line up by content instead of by original layout.
             RemoveListViewEmptyItems(listView2);
             RemoveListViewEmptyItems(listView3);
             CheckListViewItem(listView2, listView3);
@@ -792,10 +822,10 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             string[] _AllSqlArray;
             foreach (ListViewItem myItem in listView.Items)
             {
-                // Each comma part becomes its own line, indented by four spaces. Every part but
-                // the last keeps its trailing comma, so joining the lines again yields the same
-                // list.
-                _AllSqlArray = myItem.SubItems[1].Text.Split(',');
+                // Each part between commas outside string literals and "--" comments becomes its own
+                // line, indented by four spaces. Every part but the last keeps its trailing comma, so
+                // joining the lines again yields the same list.
+                _AllSqlArray = Regex.Split(myItem.SubItems[1].Text, "(?<=^(?:'[^']*'|-(?!-)|[^'-])*),");
                 if (_AllSqlArray.Length > 1)
                 {
                     for (int i = 0; i < _AllSqlArray.Length; i++)
@@ -815,7 +845,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
                 }
                 else
                 {
-                    // A line with no comma is kept untrimmed.
+                    // A line with no such comma is kept untrimmed.
                     _SQLList.Add(_AllSqlArray[0]);
                 }
             }
