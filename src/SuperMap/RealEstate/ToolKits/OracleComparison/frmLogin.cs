@@ -108,6 +108,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             }
             catch (Exception exp)
             {
+                _DataBaseSource.Close();
                 MessageBox.Show("目标数据库\r\n" + exp.Message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
