@@ -322,7 +322,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "详细信息";
-            this.Shown += new System.EventHandler(this.frmList_Shown);
+            this.Shown += new System.EventHandler(this.frmDetails_Shown);
             this.SizeChanged += new System.EventHandler(this.frmDetails_SizeChanged);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);

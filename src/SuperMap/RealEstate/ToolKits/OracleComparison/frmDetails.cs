@@ -98,7 +98,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
         /// <summary>
         /// 界面加载
         /// </summary>
-        private void frmList_Shown(object sender, EventArgs e)
+        private void frmDetails_Shown(object sender, EventArgs e)
         {
             this.Text = Details_Name + "_详细信息";
 
@@ -176,16 +176,16 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
         private void AutoResizeLastColumns(ListView listView)
         {
             listView.AutoResizeColumn(listView.Columns.Count - 1, ColumnHeaderAutoResizeStyle.ColumnContent);
-            int _ListView1Width = listView.Width - 30;
+            int _LastColumnWidth = listView.Width - 30;
             for (int _Index = 0; _Index < listView.Columns.Count - 1; _Index++)
             {
-                _ListView1Width = _ListView1Width - listView.Columns[_Index].Width;
+                _LastColumnWidth -= listView.Columns[_Index].Width;
             }
             // The column is only widened, never narrowed, so long SQL text keeps its content
             // width.
-            if (listView.Columns[listView.Columns.Count - 1].Width < _ListView1Width)
+            if (listView.Columns[listView.Columns.Count - 1].Width < _LastColumnWidth)
             {
-                listView.Columns[listView.Columns.Count - 1].Width = _ListView1Width;
+                listView.Columns[listView.Columns.Count - 1].Width = _LastColumnWidth;
             }
         }
         /// <summary>
@@ -212,7 +212,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
                 List<string> _SQLList = new List<string>();
                 if (DetailsType == "0")
                 {
-                    _SQLList = NewMethod(_Item);
+                    _SQLList = GetColumnSQLBySource(_Item);
                 }
 
                 // A comment is only written when the reference side has one. An empty reference
@@ -236,7 +236,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
         /// an empty list when the two type texts are equal, so only comment differences remain for
         /// the caller.
         /// </summary>
-        private List<string> NewMethod(ListViewItem _Item)
+        private List<string> GetColumnSQLBySource(ListViewItem _Item)
         {
             List<string> _SQLList = new List<string>();
             string[] _SourceArray;
@@ -355,9 +355,9 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
                         }
                         else
                         {
-                            // Mirrors NewMethod with the target columns 3 and 4 as the reference.
-                            // Here a plain modify is used only when the current length is smaller
-                            // than the target length.
+                            // Mirrors GetColumnSQLBySource with the target columns 3 and 4 as the
+                            // reference. Here a plain modify is used only when the current length is
+                            // smaller than the target length.
                             _LengthFlag = true;
 
                             _SourceArray = _Item.SubItems[1].Text.Replace(")", "").Split('(');
@@ -683,7 +683,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
         /// header after "create or replace ".
         /// </summary>
         private void ExcuteSQLWithListView(int CommentIndex, ListView listView,
-            DataBaseHelper TargetHelper, DataBaseHelper SourceDBHelper)
+            DataBaseHelper FirstDBHelper, DataBaseHelper SecondDBHelper)
         {
             StringBuilder _ViewSql = new StringBuilder();
             if (DetailsType == "1")
@@ -714,17 +714,17 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
 
             // The same statement and comments run on both helpers in turn, so both databases end
             // up with the same definition.
-            TargetHelper.Open();
+            FirstDBHelper.Open();
             try
             {
-                TargetHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
+                FirstDBHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
                 if (CommentIndex > 0)
                 {
                     // Comments come from the column page rows, keyed by column name. Rows removed by
                     // the only-differences filter are not re-commented.
                     foreach (ListViewItem _Item in listView1.Items)
                     {
-                        TargetHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
+                        FirstDBHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
                         "." + _Item.Text.ToLower() + " is '" +
                         _Item.SubItems[CommentIndex].Text.Replace("'", "''") + "'", null, CommandType.Text);
                     }
@@ -732,18 +732,18 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             }
             finally
             {
-                TargetHelper.Close();
+                FirstDBHelper.Close();
             }
 
-            SourceDBHelper.Open();
+            SecondDBHelper.Open();
             try
             {
-                SourceDBHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
+                SecondDBHelper.ExecuteNonQuery(_ViewSql.ToString(), null, CommandType.Text);
                 if (CommentIndex > 0)
                 {
                     foreach (ListViewItem _Item in listView1.Items)
                     {
-                        SourceDBHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
+                        SecondDBHelper.ExecuteNonQuery("comment on column " + Details_Name.ToLower() +
                             "." + _Item.Text.ToLower() + " is '" +
                             _Item.SubItems[CommentIndex].Text.Replace("'", "''") + "'", null, CommandType.Text);
                     }
@@ -751,7 +751,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             }
             finally
             {
-                SourceDBHelper.Close();
+                SecondDBHelper.Close();
             }
 
 
@@ -866,8 +866,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             AutoResizeLastColumns(listView2);
             AutoResizeLastColumns(listView3);
 
-            Point buttonRemoveEmptyLocation = new Point();
-            buttonRemoveEmptyLocation = buttonRemoveEmpty.Location;
+            Point buttonRemoveEmptyLocation = buttonRemoveEmpty.Location;
             // The button has no anchor, so it is centred on the SQL page by hand on every resize
             // and tab change, level with the execute buttons.
             buttonRemoveEmptyLocation.X = (tabPage2.Width - buttonRemoveEmpty.Width) / 2;
@@ -877,8 +876,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Point buttonRemoveEmptyLocation = new Point();
-            buttonRemoveEmptyLocation = buttonRemoveEmpty.Location;
+            Point buttonRemoveEmptyLocation = buttonRemoveEmpty.Location;
             buttonRemoveEmptyLocation.X = (tabPage2.Width - buttonRemoveEmpty.Width) / 2;
             buttonRemoveEmptyLocation.Y = buttonExcuteSQL_Source.Location.Y;
             buttonRemoveEmpty.Location = buttonRemoveEmptyLocation;
