@@ -38,7 +38,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison.Tests
                 _ToolsEnabled = ToolButton(main, "toolStripButtonRefesh").Enabled
                     || ToolButton(main, "toolStripButtonChecked").Enabled
                     || ToolButton(main, "toolStripButtonIgnoreCase").Enabled;
-                ToolButton(main, "toolStripButton4").PerformClick();
+                ToolButton(main, "toolStripButtonExit").PerformClick();
             });
             typeof(frmMain).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "argument" } });
 

@@ -14,7 +14,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
         {
             // Fixed identifier passed to frmMain on both startup paths, so the window gets the
             // same value whether or not arguments were given.
-            var fc = "5384fd20-de86-4769-8a4f-5e07926d62a0";
+            var moduleGuid = "5384fd20-de86-4769-8a4f-5e07926d62a0";
             string startType = "";
             string startParam = "";
 
@@ -27,11 +27,11 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
                 // empty start type and parameter.
                 if (args.Length > 0)
                 {
-                    Application.Run(new frmMain(fc, args));
+                    Application.Run(new frmMain(moduleGuid, args));
                 }
                 else
                 {
-                    Application.Run(new frmMain(fc, startType, startParam));
+                    Application.Run(new frmMain(moduleGuid, startType, startParam));
                 }
             }
             catch (Exception ex)

@@ -54,7 +54,7 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
             this.toolStripButtonIgnoreCase.Enabled = this.toolStripButtonRefesh.Enabled;
         }
 
-        private void toolStripButton4_Click(object sender, EventArgs e)
+        private void toolStripButtonExit_Click(object sender, EventArgs e)
         {
             this.Close();
         }
