@@ -410,9 +410,9 @@ namespace SuperMap.RealEstate.ToolKits.OracleComparison
 
         private void ListDetails_ProcedureFunction(DataTable dataTable, String objectName, String objectType, ListView _ListView)
         {
-            String _SourceProcedureSQL = GetObjectSQLByName(dataTable, objectName, objectType);
-            String[] _SourceProcedureSQLs = _SourceProcedureSQL.Split('\n');
-            foreach (String _Str in _SourceProcedureSQLs)
+            String _ProcedureSQL = GetObjectSQLByName(dataTable, objectName, objectType);
+            String[] _ProcedureSQLs = _ProcedureSQL.Split('\n');
+            foreach (String _Str in _ProcedureSQLs)
             {
                 ListViewItem _ListViewItem2 = new ListViewItem();
                 _ListViewItem2.Text = (_ListView.Items.Count + 1).ToString();
